@@ -196,6 +196,7 @@ public class EndController:MonoBehaviour{
             yield return new WaitForSeconds(5.0f);
             endSceneSprite.sprite = Resources.Load<Sprite>("ETC/ENDSCENE_LUNDI");
             yield return new WaitForSeconds(5.0f);
+            lp++;
         }
     }
 
