@@ -144,6 +144,7 @@ namespace UnityEngine
     {
         public const string FileName = "playerprefs.txt";
         static Dictionary<string, string> values;
+        static bool changed;
 
         static Dictionary<string, string> Values
         {
@@ -171,15 +172,25 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out string s) ? s : defaultValue;
 
-        public static void SetInt(string key, int value) => Values[key] = value.ToString();
+        public static void SetInt(string key, int value) => SetString(key, value.ToString());
 
-        public static void SetString(string key, string value) => Values[key] = value;
+        public static void SetString(string key, string value)
+        {
+            Values[key] = value;
+            changed = true;
+        }
 
-        public static void Save() => File.WriteAllLines(FileName, Values.Select(kv => kv.Key + "=" + kv.Value));
+        /// <summary>Writes the file when a value changed since it was last written.</summary>
+        public static void Save()
+        {
+            if (changed) { File.WriteAllLines(FileName, Values.Select(kv => kv.Key + "=" + kv.Value)); }
+            changed = false;
+        }
 
         public static void DeleteAll()
         {
             values = new Dictionary<string, string>();
+            changed = false;
             File.Delete(FileName);
         }
     }
