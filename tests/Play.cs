@@ -18,7 +18,11 @@ static class Play
         return p;
     }
 
-    /// <summary>A saved game at a place: a new game quit at once, the given KEY=VALUE prefs written over its save, then started again.</summary>
+    /// <summary>
+    /// A saved game at a place: a new game quit at once, the given KEY=VALUE prefs written over its
+    /// save, then started again and run past the half second after which the start's closing of the
+    /// alert turns taps back on, so that it can't cut into a later animation.
+    /// </summary>
     public static Player Saved(string direction, string scene, params string[] prefs)
     {
         PlayerPrefs.DeleteAll();
@@ -33,6 +37,7 @@ static class Play
             if (int.TryParse(kv[1], out int i)) { PlayerPrefs.SetInt(kv[0], i); } else { PlayerPrefs.SetString(kv[0], kv[1]); }
         }
         p.Load("Game");
+        p.Wait(0.6f);
         return p;
     }
 
