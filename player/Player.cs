@@ -29,6 +29,7 @@ public class Player
     public SpriteRenderer[] layers;
     public SpriteRenderer fade, thankYou, ending, copyRight;
     public Image[] itemImages;
+    ItemBox[] itemBoxes;
     readonly Dictionary<string, (Button button, Action click)> buttons = new Dictionary<string, (Button, Action)>();
     AudioSource[] sounds;
     string[] soundNames;
@@ -95,11 +96,12 @@ public class Player
         game.tipsButton = AddButton("tips", game.OnTipsButtonClicked);
 
         itemImages = new Image[7];
+        itemBoxes = new ItemBox[7];
         for (int i = 1; i <= 7; i++)
         {
             Action click = (Action)Delegate.CreateDelegate(typeof(Action), game, "OnItemBox" + i + "Clicked");
-            ItemBox box = AddButton("item" + i, click).gameObject.AddComponent<ItemBox>();
-            typeof(GameController).GetField("itemBox" + i).SetValue(game, box);
+            itemBoxes[i - 1] = AddButton("item" + i, click).gameObject.AddComponent<ItemBox>();
+            typeof(GameController).GetField("itemBox" + i).SetValue(game, itemBoxes[i - 1]);
             itemImages[i - 1] = new GameObject("itemBoxImage" + i).AddComponent<Image>();
             typeof(GameController).GetField("itemBoxImage" + i).SetValue(game, itemImages[i - 1]);
         }
@@ -195,7 +197,7 @@ public class Player
         {
             if (itemImages[i].gameObject.activeSelf && itemImages[i].sprite != null && itemImages[i].sprite.name != "BLANK")
             {
-                text.Append(" " + (i + 1) + "=" + itemImages[i].sprite.name);
+                text.Append(" " + (i + 1) + "=" + itemImages[i].sprite.name + (itemBoxes[i].isSelected ? "*" : ""));
             }
         }
         text.Append(" | sounds:");
