@@ -212,7 +212,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> started = new List<MonoBehaviour>();
         static List<Routine> routines = new List<Routine>();
         internal static float frameTime = 1f / 60f;
-        public static double time { get; private set; }
+        static double time;
 
         /// <summary>Unloads the scene: its objects, behaviours and coroutines are gone.</summary>
         public static void Clear()
