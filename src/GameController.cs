@@ -4218,7 +4218,11 @@ public class GameController : MonoBehaviour
             fadingSprite.material.color = new Color(1f, 1f, 1f, fadingAlpha);
         }
 
-        disabledUI = false;
+        // The door view is shown only by the machine sequence, which gives input back itself.
+        if (sceneName != "DOOR2F")
+        {
+            disabledUI = false;
+        }
     }
 
     /* 実行時間の半分でタッチ無効期間を解除する */

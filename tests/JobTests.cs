@@ -289,7 +289,10 @@ public class JobTests
         p.Tap(300, 815);
         p.Wait(2.6f);
         Assert.True(p.game.machineGimmick);
-        p.Wait(8.1f);
+        p.Wait(5.4f);
+        p.Click("info");
+        Assert.Equal("CloseUp/DOOR2F", Layer(p, 0));
+        p.Wait(2.7f);
         Assert.False(p.game.door2Lock);
         Assert.Equal("CloseUp/MACHINE_CORRECT", Layer(p, 0));
     }
