@@ -3956,6 +3956,7 @@ public class GameController : MonoBehaviour
     {
         // Fades to black over 3 s, sets chapterNum to 2 and saves before loading the End scene, so
         // a later launch sees chapter 2.
+        disabledUI = true;
         time = 0;
         fadetime = 3f;
         fadingAlpha = 0f;
