@@ -1651,7 +1651,10 @@ public class GameController : MonoBehaviour
                 if (sceneName == "RADIO")
                 {
                     noiseSound.volume = 0.1f;
-                    noiseSound.Play();
+                    if (!noiseSound.isPlaying)
+                    {
+                        noiseSound.Play();
+                    }
 
                     if (sceneLook)
                     {
