@@ -516,26 +516,26 @@ public class GameController : MonoBehaviour
         {
             if (hookGimmick)
             {
-                hook1 = 1;
-                hook2 = 3;
-                hook3 = 4;
-                hook4 = 2;
+                hook1 = HAT;
+                hook2 = CASCADE;
+                hook3 = HUNTING;
+                hook4 = STRAW;
             }
             else
             {
-                hook1 = 2;
-                hook2 = 1;
+                hook1 = STRAW;
+                hook2 = HAT;
                 hook3 = 0;
                 hook4 = 0;
 
                 if (GetItemStatus("CASCADE") == DISPOSED)
                 {
-                    hook3 = 3;
+                    hook3 = CASCADE;
                 }
 
                 if (GetItemStatus("HUNTING") == DISPOSED)
                 {
-                    hook4 = 4;
+                    hook4 = HUNTING;
                 }
             }
         }
@@ -1293,28 +1293,28 @@ public class GameController : MonoBehaviour
             if (sceneName == "HOOK") {
                 switch(hook1) {
                     case HAT:
-                        if (hookUp == 1) {
+                        if (hookUp == HAT) {
                             ol2Str = "HOOK_UP_HAT1";
                         } else {
                             ol2Str = "HOOK_HAT1";
                         }
                         break;
                     case STRAW:
-                        if (hookUp == 2) {
+                        if (hookUp == STRAW) {
                             ol2Str = "HOOK_UP_STR1";
                         } else {
                             ol2Str = "HOOK_STR1";
                         }
                         break;
                     case CASCADE:
-                        if (hookUp == 3) {
+                        if (hookUp == CASCADE) {
                             ol2Str = "HOOK_UP_CAS1";
                         } else {
                             ol2Str = "HOOK_CAS1";
                         }
                         break;
                     case HUNTING:
-                        if (hookUp == 4) {
+                        if (hookUp == HUNTING) {
                             ol2Str = "HOOK_UP_HUN1";
                         } else {
                             ol2Str = "HOOK_HUN1";
@@ -1325,28 +1325,28 @@ public class GameController : MonoBehaviour
                 }
                 switch(hook2) {
                     case HAT:
-                        if (hookUp == 1) {
+                        if (hookUp == HAT) {
                             ol3Str = "HOOK_UP_HAT2";
                         } else {
                             ol3Str = "HOOK_HAT2";
                         }
                         break;
                     case STRAW:
-                        if (hookUp == 2) {
+                        if (hookUp == STRAW) {
                             ol3Str = "HOOK_UP_STR2";
                         } else {
                             ol3Str = "HOOK_STR2";
                         }
                         break;
                     case CASCADE:
-                        if (hookUp == 3) {
+                        if (hookUp == CASCADE) {
                             ol3Str = "HOOK_UP_CAS2";
                         } else {
                             ol3Str = "HOOK_CAS2";
                         }
                         break;
                     case HUNTING:
-                        if (hookUp == 4) {
+                        if (hookUp == HUNTING) {
                             ol3Str = "HOOK_UP_HUN2";
                         } else {
                             ol3Str = "HOOK_HUN2";
@@ -1357,28 +1357,28 @@ public class GameController : MonoBehaviour
                 }
                 switch(hook3) {
                     case HAT:
-                        if (hookUp == 1) {
+                        if (hookUp == HAT) {
                             ol4Str = "HOOK_UP_HAT3";
                         } else {
                             ol4Str = "HOOK_HAT3";
                         }
                         break;
                     case STRAW:
-                        if (hookUp == 2) {
+                        if (hookUp == STRAW) {
                             ol4Str = "HOOK_UP_STR3";
                         } else {
                             ol4Str = "HOOK_STR3";
                         }
                         break;
                     case CASCADE:
-                        if (hookUp == 3) {
+                        if (hookUp == CASCADE) {
                             ol4Str = "HOOK_UP_CAS3";
                         } else {
                             ol4Str = "HOOK_CAS3";
                         }
                         break;
                     case HUNTING:
-                        if (hookUp == 4) {
+                        if (hookUp == HUNTING) {
                             ol4Str = "HOOK_UP_HUN3";
                         } else {
                             ol4Str = "HOOK_HUN3";
@@ -1389,28 +1389,28 @@ public class GameController : MonoBehaviour
                 }
                 switch(hook4) {
                     case HAT:
-                        if (hookUp == 1) {
+                        if (hookUp == HAT) {
                             ol5Str = "HOOK_UP_HAT4";
                         } else {
                             ol5Str = "HOOK_HAT4";
                         }
                         break;
                     case STRAW:
-                        if (hookUp == 2) {
+                        if (hookUp == STRAW) {
                             ol5Str = "HOOK_UP_STR4";
                         } else {
                             ol5Str = "HOOK_STR4";
                         }
                         break;
                     case CASCADE:
-                        if (hookUp == 3) {
+                        if (hookUp == CASCADE) {
                             ol5Str = "HOOK_UP_CAS4";
                         } else {
                             ol5Str = "HOOK_CAS4";
                         }
                         break;
                     case HUNTING:
-                        if (hookUp == 4) {
+                        if (hookUp == HUNTING) {
                             ol5Str = "HOOK_UP_HUN4";
                         } else {
                             ol5Str = "HOOK_HUN4";
@@ -1820,26 +1820,26 @@ public class GameController : MonoBehaviour
                         // the one that runs. The slots are rebuilt as in Start.
                         if (hookGimmick)
                         {
-                            hook1 = 1;
-                            hook2 = 3;
-                            hook3 = 4;
-                            hook4 = 2;
+                            hook1 = HAT;
+                            hook2 = CASCADE;
+                            hook3 = HUNTING;
+                            hook4 = STRAW;
                         }
                         else
                         {
-                            hook1 = 2;
-                            hook2 = 1;
+                            hook1 = STRAW;
+                            hook2 = HAT;
                             hook3 = 0;
                             hook4 = 0;
 
                             if (GetItemStatus("CASCADE") == DISPOSED)
                             {
-                                hook3 = 3;
+                                hook3 = CASCADE;
                             }
 
                             if (GetItemStatus("HUNTING") == DISPOSED)
                             {
-                                hook4 = 4;
+                                hook4 = HUNTING;
                             }
                         }
 
@@ -2332,51 +2332,51 @@ public class GameController : MonoBehaviour
                             // cannot happen while one item is still unhung.
                             switch (hook1)
                             {
-                                case 1:
+                                case HAT:
                                     if (hook2 == 0)
                                     {
-                                        hook2 = 1;
+                                        hook2 = HAT;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 1;
+                                        hook3 = HAT;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 1;
+                                        hook4 = HAT;
                                     }
                                     break;
-                                case 2:
+                                case STRAW:
                                     if (hook2 == 0)
                                     {
-                                        hook2 = 2;
+                                        hook2 = STRAW;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 2;
+                                        hook3 = STRAW;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 2;
+                                        hook4 = STRAW;
                                     }
                                     break;
-                                case 3:
+                                case CASCADE:
                                     if (hook2 == 0)
                                     {
-                                        hook2 = 3;
+                                        hook2 = CASCADE;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 3;
+                                        hook3 = CASCADE;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 3;
+                                        hook4 = CASCADE;
                                     }
                                     break;
                             }
 
-                            hook1 = 4;
+                            hook1 = HUNTING;
                             hookUp = 0;
                             moveSound.Play();
                             SetScene();
@@ -2390,51 +2390,51 @@ public class GameController : MonoBehaviour
 
                             switch (hook2)
                             {
-                                case 1:
+                                case HAT:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 1;
+                                        hook1 = HAT;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 1;
+                                        hook3 = HAT;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 1;
+                                        hook4 = HAT;
                                     }
                                     break;
-                                case 2:
+                                case STRAW:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 2;
+                                        hook1 = STRAW;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 2;
+                                        hook3 = STRAW;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 2;
+                                        hook4 = STRAW;
                                     }
                                     break;
-                                case 3:
+                                case CASCADE:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 3;
+                                        hook1 = CASCADE;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 3;
+                                        hook3 = CASCADE;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 3;
+                                        hook4 = CASCADE;
                                     }
                                     break;
                             }
 
-                            hook2 = 4;
+                            hook2 = HUNTING;
                             hookUp = 0;
                             moveSound.Play();
                             SetScene();
@@ -2448,58 +2448,58 @@ public class GameController : MonoBehaviour
 
                             switch (hook3)
                             {
-                                case 1:
+                                case HAT:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 1;
+                                        hook1 = HAT;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 1;
+                                        hook2 = HAT;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 1;
+                                        hook4 = HAT;
                                     }
                                     break;
-                                case 2:
+                                case STRAW:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 2;
+                                        hook1 = STRAW;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 2;
+                                        hook2 = STRAW;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 2;
+                                        hook4 = STRAW;
                                     }
                                     break;
-                                case 3:
+                                case CASCADE:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 3;
+                                        hook1 = CASCADE;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 3;
+                                        hook2 = CASCADE;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 3;
+                                        hook4 = CASCADE;
                                     }
                                     break;
                             }
 
-                            hook3 = 4;
+                            hook3 = HUNTING;
                             hookUp = 0;
                             moveSound.Play();
                             SetScene();
 
                             // The solution check is repeated after every move that can complete
                             // it. KeyDropAnime then blocks input and sets hookGimmick.
-                            if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                            if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                             {
                                 StartCoroutine(KeyDropAnime());
                             }
@@ -2514,51 +2514,51 @@ public class GameController : MonoBehaviour
 
                             switch (hook4)
                             {
-                                case 1:
+                                case HAT:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 1;
+                                        hook1 = HAT;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 1;
+                                        hook2 = HAT;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 1;
+                                        hook3 = HAT;
                                     }
                                     break;
-                                case 2:
+                                case STRAW:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 2;
+                                        hook1 = STRAW;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 2;
+                                        hook2 = STRAW;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 2;
+                                        hook3 = STRAW;
                                     }
                                     break;
-                                case 3:
+                                case CASCADE:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 3;
+                                        hook1 = CASCADE;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 3;
+                                        hook2 = CASCADE;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 3;
+                                        hook3 = CASCADE;
                                     }
                                     break;
                             }
 
-                            hook4 = 4;
+                            hook4 = HUNTING;
                             hookUp = 0;
                             moveSound.Play();
                             SetScene();
@@ -2576,51 +2576,51 @@ public class GameController : MonoBehaviour
 
                             switch (hook1)
                             {
-                                case 1:
+                                case HAT:
                                     if (hook2 == 0)
                                     {
-                                        hook2 = 1;
+                                        hook2 = HAT;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 1;
+                                        hook3 = HAT;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 1;
+                                        hook4 = HAT;
                                     }
                                     break;
-                                case 2:
+                                case STRAW:
                                     if (hook2 == 0)
                                     {
-                                        hook2 = 2;
+                                        hook2 = STRAW;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 2;
+                                        hook3 = STRAW;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 2;
+                                        hook4 = STRAW;
                                     }
                                     break;
-                                case 4:
+                                case HUNTING:
                                     if (hook2 == 0)
                                     {
-                                        hook2 = 4;
+                                        hook2 = HUNTING;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 4;
+                                        hook3 = HUNTING;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 4;
+                                        hook4 = HUNTING;
                                     }
                                     break;
                             }
 
-                            hook1 = 3;
+                            hook1 = CASCADE;
                             hookUp = 0;
                             moveSound.Play();
                             SetScene();
@@ -2634,56 +2634,56 @@ public class GameController : MonoBehaviour
 
                             switch (hook2)
                             {
-                                case 1:
+                                case HAT:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 1;
+                                        hook1 = HAT;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 1;
+                                        hook3 = HAT;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 1;
+                                        hook4 = HAT;
                                     }
                                     break;
-                                case 2:
+                                case STRAW:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 2;
+                                        hook1 = STRAW;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 2;
+                                        hook3 = STRAW;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 2;
+                                        hook4 = STRAW;
                                     }
                                     break;
-                                case 4:
+                                case HUNTING:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 4;
+                                        hook1 = HUNTING;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 4;
+                                        hook3 = HUNTING;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 4;
+                                        hook4 = HUNTING;
                                     }
                                     break;
                             }
 
-                            hook2 = 3;
+                            hook2 = CASCADE;
                             hookUp = 0;
                             moveSound.Play();
                             SetScene();
 
-                            if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                            if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                             {
                                 StartCoroutine(KeyDropAnime());
                             }
@@ -2698,51 +2698,51 @@ public class GameController : MonoBehaviour
 
                             switch (hook3)
                             {
-                                case 1:
+                                case HAT:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 1;
+                                        hook1 = HAT;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 1;
+                                        hook2 = HAT;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 1;
+                                        hook4 = HAT;
                                     }
                                     break;
-                                case 2:
+                                case STRAW:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 2;
+                                        hook1 = STRAW;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 2;
+                                        hook2 = STRAW;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 2;
+                                        hook4 = STRAW;
                                     }
                                     break;
-                                case 4:
+                                case HUNTING:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 4;
+                                        hook1 = HUNTING;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 4;
+                                        hook2 = HUNTING;
                                     }
                                     else if (hook4 == 0)
                                     {
-                                        hook4 = 4;
+                                        hook4 = HUNTING;
                                     }
                                     break;
                             }
 
-                            hook3 = 3;
+                            hook3 = CASCADE;
                             hookUp = 0;
                             moveSound.Play();
                             SetScene();
@@ -2756,51 +2756,51 @@ public class GameController : MonoBehaviour
 
                             switch (hook4)
                             {
-                                case 1:
+                                case HAT:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 1;
+                                        hook1 = HAT;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 1;
+                                        hook2 = HAT;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 1;
+                                        hook3 = HAT;
                                     }
                                     break;
-                                case 2:
+                                case STRAW:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 2;
+                                        hook1 = STRAW;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 2;
+                                        hook2 = STRAW;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 2;
+                                        hook3 = STRAW;
                                     }
                                     break;
-                                case 4:
+                                case HUNTING:
                                     if (hook1 == 0)
                                     {
-                                        hook1 = 4;
+                                        hook1 = HUNTING;
                                     }
                                     else if (hook2 == 0)
                                     {
-                                        hook2 = 4;
+                                        hook2 = HUNTING;
                                     }
                                     else if (hook3 == 0)
                                     {
-                                        hook3 = 4;
+                                        hook3 = HUNTING;
                                     }
                                     break;
                             }
 
-                            hook4 = 3;
+                            hook4 = CASCADE;
                             hookUp = 0;
                             moveSound.Play();
                             SetScene();
@@ -2823,7 +2823,7 @@ public class GameController : MonoBehaviour
                                     moveSound.Play();
                                     SetScene();
 
-                                    if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                                    if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                                     {
                                         StartCoroutine(KeyDropAnime());
                                     }
@@ -2840,7 +2840,7 @@ public class GameController : MonoBehaviour
                                     moveSound.Play();
                                     SetScene();
 
-                                    if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                                    if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                                     {
                                         StartCoroutine(KeyDropAnime());
                                     }
@@ -2857,7 +2857,7 @@ public class GameController : MonoBehaviour
                                     moveSound.Play();
                                     SetScene();
                                     
-                                    if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                                    if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                                     {
                                         StartCoroutine(KeyDropAnime());
                                     }
@@ -2874,7 +2874,7 @@ public class GameController : MonoBehaviour
                                     moveSound.Play();
                                     SetScene();
 
-                                    if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                                    if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                                     {
                                         StartCoroutine(KeyDropAnime());
                                     }
@@ -2911,7 +2911,7 @@ public class GameController : MonoBehaviour
                                 moveSound.Play();
                                 SetScene();
 
-                                if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                                if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                                 {
                                     StartCoroutine(KeyDropAnime());
                                 }
@@ -2940,7 +2940,7 @@ public class GameController : MonoBehaviour
                                 moveSound.Play();
                                 SetScene();
 
-                                if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                                if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                                 {
                                     StartCoroutine(KeyDropAnime());
                                 }
@@ -2969,7 +2969,7 @@ public class GameController : MonoBehaviour
                                 moveSound.Play();
                                 SetScene();
 
-                                if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                                if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                                 {
                                     StartCoroutine(KeyDropAnime());
                                 }
@@ -2998,7 +2998,7 @@ public class GameController : MonoBehaviour
                                 moveSound.Play();
                                 SetScene();
 
-                                if (hook1 == 1 && hook2 == 3 && hook3 == 4 && hook4 == 2 && colorfulFlag)
+                                if (hook1 == HAT && hook2 == CASCADE && hook3 == HUNTING && hook4 == STRAW && colorfulFlag)
                                 {
                                     StartCoroutine(KeyDropAnime());
                                 }
