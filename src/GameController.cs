@@ -4263,7 +4263,7 @@ public class GameController : MonoBehaviour
             }
         }
 
-        return 0;
+        return ORIGIN;
     }
 
     /* 方向ボタンの表示非表示を切り替える */
@@ -4834,9 +4834,8 @@ public class GameController : MonoBehaviour
     /* Tips画面に遷移 */
     private IEnumerator goTips()
     {
-        // tipsNum is the first unfinished step in play order. The checks use 0 for ORIGIN and 1
-        // for OWNED. Example: with the hook puzzle solved and the bolt still owned but not fitted,
-        // it is 10.
+        // tipsNum is the first unfinished step in play order. Example: with the hook puzzle solved
+        // and the bolt still owned but not fitted, it is 10.
         if (lock1) {
             tipsNum = 1;
         }
@@ -4849,31 +4848,31 @@ public class GameController : MonoBehaviour
         else if (lock2) {
             tipsNum = 4;
         }
-        else if (GetItemStatus("BLUEKEY") == 0) {
+        else if (GetItemStatus("BLUEKEY") == ORIGIN) {
             tipsNum = 5;
         }
-        else if (GetItemStatus("CASCADE") == 0) {
+        else if (GetItemStatus("CASCADE") == ORIGIN) {
             tipsNum  = 6;
         }
-        else if (GetItemStatus("HUNTING") == 0) {
+        else if (GetItemStatus("HUNTING") == ORIGIN) {
             tipsNum = 7;
         }
         else if (!hookGimmick) {
             tipsNum = 8;
         }
-        else if (GetItemStatus("BOLT") == 0) {
+        else if (GetItemStatus("BOLT") == ORIGIN) {
             tipsNum = 9;
         }
-        else if (GetItemStatus("BOLT") == 1) {
+        else if (GetItemStatus("BOLT") == OWNED) {
             tipsNum = 10;
         }
-        else if (GetItemStatus("BOTTLE_OPEN") == 0) {
+        else if (GetItemStatus("BOTTLE_OPEN") == ORIGIN) {
             tipsNum = 11;
         }
         else if (lock3) {
             tipsNum = 12;
         }
-        else if (GetItemStatus("SCOOP") == 1) {
+        else if (GetItemStatus("SCOOP") == OWNED) {
             tipsNum = 13;
         }
         else if (!machineGimmick) {
