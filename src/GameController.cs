@@ -5158,11 +5158,10 @@ public class GameController : MonoBehaviour
         entDoorPos = new TouchPoint(175f, 520f, 375f, 965f); //扉をくぐる
         cabinetPos = new TouchPoint(90f, 370f, 510f, 570f); //キャビネットへいく
         boardPos = new TouchPoint(50f, 430f, 375f, 520f); //板の部分
-        // The three drawer rows share refWidth (600) as a y bound. The rows run 430-600, 600-780
-        // and 780-950 from bottom to top.
+        // The three drawer rows run 430-600, 600-780 and 780-950 from bottom to top.
         lock1Pos = new TouchPoint(0f, 780f, refWidth, 950f);
-        lock2Pos = new TouchPoint(0f, refWidth, refWidth, 780f);
-        lock3Pos = new TouchPoint(0f, 430f, refWidth, refWidth);
+        lock2Pos = new TouchPoint(0f, 600f, refWidth, 780f);
+        lock3Pos = new TouchPoint(0f, 430f, refWidth, 600f);
         button1Pos = new TouchPoint(140f, 500f, 285f, 650f);
         button2Pos = new TouchPoint(285f, 500f, 420f, 650f);
         button3Pos = new TouchPoint(420f, 500f, 560f, 650f);
@@ -5182,7 +5181,7 @@ public class GameController : MonoBehaviour
         boltPos = new TouchPoint(500f, 560f, refWidth, 650f); //ボルト
         boatPos = new TouchPoint(220f, 540f, 500f, 660f); //ボート
         toolBoxPos = new TouchPoint(50f, 500f, 190f, 650f); //ツールボックス
-        toolBoxLockPos = new TouchPoint(230f, 460f, 370f, refWidth); //鍵がかかってる部分
+        toolBoxLockPos = new TouchPoint(230f, 460f, 370f, 600f); //鍵がかかってる部分
         wrenchPos = new TouchPoint(160f, 630f, 440f, 740f); //レンチ
         digMachinePos = new TouchPoint(60f, 440f, 250f, 540f); //穴機械
         machinePos = new TouchPoint(70f, 430f, 280f, 660f); //機械へ
