@@ -137,7 +137,7 @@ public class GameController : MonoBehaviour
     private const int PLACED5 = 6;
     private const int DISPOSED = 7;
 
-    // Cylinder Status
+    // Bird Position
     private const int CHAIR  = 0;
     private const int EZEL = 1;
     private const int POT = 2;
