@@ -3983,20 +3983,20 @@ public class GameController : MonoBehaviour
     }
 
     /* 施錠中の場合に表示するだけして、すぐ戻ってくる。 */
-    private IEnumerator MomentAnime(string SceneName, float tm)
+    private IEnumerator MomentAnime(string imgName, float tm)
     {
         // Draws a temporary image on overlay 1, for example a locked-door frame. After tm seconds
         // SetScene redraws the real state.
-        SetSceneImage(SceneName, 1);
+        SetSceneImage(imgName, 1);
         yield return new WaitForSeconds(tm);
         SetScene();
     }
 
     /* ボタン 表示/非表示を切り替える */
-    private void SwitchButtons(bool bl)
+    private void SwitchButtons(bool show)
     {
         // Showing the buttons also redraws the scene. Hiding them does not.
-        if (bl == true)
+        if (show == true)
         {
             buttonStat = true;
             turnRightButton.gameObject.SetActive(true);
@@ -4135,11 +4135,11 @@ public class GameController : MonoBehaviour
     }
 
     /* アイテムを取得した時の処理 */
-    private void GotItemProcedure(string str, bool snd)
+    private void GotItemProcedure(string itemName, bool snd)
     {
         gotItem = snd;
 
-        currentItemName = str;
+        currentItemName = itemName;
 
         hotItemName = "BLANK";
 
@@ -4147,11 +4147,11 @@ public class GameController : MonoBehaviour
         itemMode = true;
 
         /* アイテムボックスに保存する */
-        SetItemStatus(str, OWNED, true);
+        SetItemStatus(itemName, OWNED, true);
     }
 
     /* アイテムの状態を変更する */
-    public void SetItemStatus(string itemName, int val, bool clearSelect)
+    public void SetItemStatus(string itemName, int status, bool clearSelect)
     {
         /* アイテムの数だけ繰り返す */
         for (int i = 0; i < item.Length; i++)
@@ -4160,7 +4160,7 @@ public class GameController : MonoBehaviour
             if (item[i].itemName == itemName)
             {
                 /* ステータスを変更する */
-                item[i].itemStatus = val;
+                item[i].itemStatus = status;
 
                 /* 選択状態クリアの場合 */
                 if (clearSelect)
@@ -4253,11 +4253,11 @@ public class GameController : MonoBehaviour
     }
 
     /* アイテムの状態を返す */
-    private int GetItemStatus(string str)
+    private int GetItemStatus(string itemName)
     {
         for (int i = 0; i < item.Length; i++)
         {
-            if (item[i].itemName == str)
+            if (item[i].itemName == itemName)
             {
                 return item[i].itemStatus;
             }
@@ -4713,28 +4713,28 @@ public class GameController : MonoBehaviour
     }
 
     /* アイテム状態を保存 */
-    private void SaveItemData(string str)
+    private void SaveItemData(string itemName)
     {
         for (int i = 0; i < item.Length; i++)
         {
-            if (str == item[i].itemName)
+            if (itemName == item[i].itemName)
             {
-                PlayerPrefs.SetInt(str, item[i].itemStatus);
+                PlayerPrefs.SetInt(itemName, item[i].itemStatus);
                 break;
             }
         }
     }
 
     /* アイテム状態をロード */
-    private void LoadItemData(string str)
+    private void LoadItemData(string itemName)
     {
         for (int i = 0; i < item.Length; i++)
         {
             /* アイテムの数だけループ */
-            if (str == item[i].itemName)
+            if (itemName == item[i].itemName)
             {
                 /* アイテムの状態を受け取る */
-                item[i].itemStatus = PlayerPrefs.GetInt(str);
+                item[i].itemStatus = PlayerPrefs.GetInt(itemName);
             }
         }
     }
