@@ -214,12 +214,10 @@ public class EndController:MonoBehaviour{
     }
 
     void AdjustTouchPoint(){
-        int width = Screen.width;
-        int height =Screen.height;
         // Converts screen pixels to the 600x1024 reference space; on a 1200-pixel-wide screen the
         // factor is 0.5.
-        adjustWidth=refWidth/width;
-        adjustHeight =refHeight/height;
+        adjustWidth=refWidth/Screen.width;
+        adjustHeight =refHeight/Screen.height;
     }
 
 

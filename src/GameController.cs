@@ -4359,12 +4359,10 @@ public class GameController : MonoBehaviour
     /* 画面サイズから座標の調整比率を求める */
     private void AdjustTouchPoint()
     {
-        int screenWidth = Screen.width;
-        int screenHeight = Screen.height;
         // The factors are recomputed on every check, so they stay correct if the screen size
         // changes.
-        adjustWidth = refWidth / screenWidth;
-        adjustHeight = refHeight / screenHeight;
+        adjustWidth = refWidth / Screen.width;
+        adjustHeight = refHeight / Screen.height;
     }
 
     /* 引数の文字列にてTrue/Falseを返す。 */
