@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The rules the jobs rest on: each a path that no job test takes.</summary>
+/// <summary>The rules the game rests on: each a path that GameTests does not take.</summary>
 public class RuleTests
 {
     const int Water = 18, Gameover = 19;

@@ -3,13 +3,13 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>One test for each of the game's jobs (shared/JOBS.md), run through the player.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, run through the player.</summary>
+public class GameTests
 {
     const int Wave = 1, Noise = 17, Theme = 22, Vacance = 23;
 
     [Fact]
-    public void Job01_NewGameSavesChapterOneAndFadesTheTitleOverTheFirstRoom()
+    public void NewGameSavesChapterOneAndFadesTheTitleOverTheFirstRoom()
     {
         PlayerPrefs.DeleteAll();
         Player p = new Player();
@@ -29,7 +29,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_ProgressIsSavedAsPlayGoesAndOnQuitAndTheNextStartResumesIt()
+    public void ProgressIsSavedAsPlayGoesAndOnQuitAndTheNextStartResumesIt()
     {
         Player p = NewGame();
         p.Click("left");
@@ -59,7 +59,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_ArrowsTurnTheViewOnTheSameFloorAndTheSoundsFollowThePlace()
+    public void ArrowsTurnTheViewOnTheSameFloorAndTheSoundsFollowThePlace()
     {
         Player p = NewGame();
         p.Click("right");
@@ -83,7 +83,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_HotspotsLeadBetweenFloorsAndOutsideAndBackReturnsThroughTheStack()
+    public void HotspotsLeadBetweenFloorsAndOutsideAndBackReturnsThroughTheStack()
     {
         Player p = NewGame();
         p.Tap(400, 800);
@@ -114,7 +114,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_PickedItemsGoToTheBarAreSelectedThenShownAndTheBarPagesPastSeven()
+    public void PickedItemsGoToTheBarAreSelectedThenShownAndTheBarPagesPastSeven()
     {
         Player p = Saved("1W", "ART1");
         p.Tap(450, 600);
@@ -137,7 +137,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_EachItemDoesItsWorkAndLockedDoorsFlash()
+    public void EachItemDoesItsWorkAndLockedDoorsFlash()
     {
         Player p = Saved("1E", "DOOR1F");
         p.Tap(300, 650);
@@ -209,7 +209,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_TheThreeCabinetCodesOpenTheirDrawersAndMoveTheBird()
+    public void TheThreeCabinetCodesOpenTheirDrawersAndMoveTheBird()
     {
         Player p = Saved("1W", "CABINETLOCK1");
         Code(p, 2, 8, 5);
@@ -234,7 +234,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_TheCushionOrderSolvesTheSofa()
+    public void TheCushionOrderSolvesTheSofa()
     {
         Player p = Saved("1S", "BLANK");
         p.Tap(300, 610);
@@ -244,7 +244,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_HookOrderAfterTheColourfulFlagDropsTheRedKey()
+    public void HookOrderAfterTheColourfulFlagDropsTheRedKey()
     {
         Player p = Saved("1E", "BLANK", "CASCADE=1", "HUNTING=1", "BINO=1", "COLORFULFLAG=True", "BIRDPOSITION=2");
         p.Tap(250, 655);
@@ -266,7 +266,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_PouredFuelR2G1B3BootsTheMachineAndUnlocksDoorTwo()
+    public void PouredFuelR2G1B3BootsTheMachineAndUnlocksDoorTwo()
     {
         Player p = Saved("1N", "BARREL", "BOLT=7", "CYLINDER=1", "BOTTLE_OPEN=1");
         p.Tap(300, 605);
@@ -298,7 +298,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_TheCameraPhotographsTheFrameAndItsViewBrowsesNewestThenOlder()
+    public void TheCameraPhotographsTheFrameAndItsViewBrowsesNewestThenOlder()
     {
         Player p = Saved("1N", "BLANK", "CAMERA=1");
         Select(p, "CAMERA");
@@ -319,7 +319,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_TheRadioSwitchPlaysTheThemeAndTurnsBackToNoise()
+    public void TheRadioSwitchPlaysTheThemeAndTurnsBackToNoise()
     {
         Player p = Saved("1W", "ART1");
         p.Tap(170, 640);
@@ -334,7 +334,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_ATapInTheOpenDoorFadesToBlackSavesChapterTwoAndLoadsTheEnd()
+    public void ATapInTheOpenDoorFadesToBlackSavesChapterTwoAndLoadsTheEnd()
     {
         Player p = Saved("2W", "BLANK", "DOOR2LOCK=False", "MACHINEGIMMICK=True");
         p.Tap(300, 650);
@@ -350,7 +350,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_TheInfoButtonSavesShowsLoadingAndLoadsInfo()
+    public void TheInfoButtonSavesShowsLoadingAndLoadsInfo()
     {
         Player p = NewGame();
         p.Click("right");
@@ -362,7 +362,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_TheHintButtonAsksThenYesSavesTheHintNumberAndLoadsTips()
+    public void TheHintButtonAsksThenYesSavesTheHintNumberAndLoadsTips()
     {
         Assert.False(NewGame().game.tipsButton.gameObject.activeSelf);
         Player p = Saved("1N", "BLANK", "JAPANMODE=True");
@@ -382,7 +382,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TheEndingFadesInThenCyclesItsPicturesAndBackFromInfoShowsAllAtOnce()
+    public void TheEndingFadesInThenCyclesItsPicturesAndBackFromInfoShowsAllAtOnce()
     {
         PlayerPrefs.DeleteAll();
         Player p = new Player();
@@ -417,7 +417,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_TheEndingsInfoButtonOnceShownLoadsInfo()
+    public void TheEndingsInfoButtonOnceShownLoadsInfo()
     {
         PlayerPrefs.DeleteAll();
         Player p = new Player();
